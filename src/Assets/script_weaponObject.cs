@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class script_weaponObject : MonoBehaviour
+{
+    public WeaponType weapon;
+}

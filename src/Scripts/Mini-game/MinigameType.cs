@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class MinigameType : ScriptableObject
+{
+    public string sceneName;
+    public Sprite picture;
+}

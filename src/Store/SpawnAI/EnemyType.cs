@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class EnemyType : ScriptableObject
+{
+    public float spawnWeight;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class BulletType : ScriptableObject
+{
+    public GameObject bulletObject;
+}
