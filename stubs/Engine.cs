@@ -16,7 +16,7 @@ namespace UnityEngine
         internal static List<Pending> invokes = new List<Pending>();
         internal static List<Object> destroyQueue = new List<Object>();
         static HashSet<(Collider, Collider)> overlaps = new HashSet<(Collider, Collider)>();
-        internal static bool building;
+        public static bool building { get; internal set; }
         internal static string pendingScene;
 
         /// <summary>Builds the named scene (the host's part); false when the host has no such scene.</summary>
