@@ -98,11 +98,14 @@ public class Scenes
         return r;
     }
 
-    static EnemyType enemyType(string name, float spawnWeight)
+    static EnemyType enemyType(string name, float spawnWeight, float health, float speed, float damage)
     {
         EnemyType t = ScriptableObject.CreateInstance<EnemyType>();
         t.name = name;
         t.spawnWeight = spawnWeight;
+        t.health = health;
+        t.speed = speed;
+        t.damage = damage;
         return t;
     }
     static GameObject enemy(string name, EnemyType type)
@@ -156,11 +159,12 @@ public class Scenes
         make("Camera", new Vector3(0, 20, 0)).AddComponent<Camera>();
 
         // Prefabs
-        EnemyType gruntType = enemyType("Grunt", 1);
+        EnemyType gruntType = enemyType("Grunt", 1, 30, 1.5f, 10);
+        EnemyType runnerType = enemyType("Runner", 2, 20, 2.6f, 5);
         GameObject grunt = enemy("Grunt", gruntType);
-        GameObject runner = enemy("Runner", enemyType("Runner", 2));
-        GameObject brute = enemy("Brute", enemyType("Brute", 3));
-        GameObject miniboss = enemy("Miniboss", enemyType("Miniboss", 10));
+        GameObject runner = enemy("Runner", runnerType);
+        GameObject brute = enemy("Brute", enemyType("Brute", 3, 80, 1, 25));
+        GameObject miniboss = enemy("Miniboss", enemyType("Miniboss", 10, 300, 1.2f, 30));
         GameObject ramrod = make("Ramrod", Vector3.zero, null, "Ramrod");
         ramrod.AddComponent<script_ramrod>();
         Engine.Prefab(ramrod);

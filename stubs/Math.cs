@@ -173,6 +173,8 @@ namespace UnityEngine
         public static float Ceil(float f) { return (float)Math.Ceiling(f); }
         public static int RoundToInt(float f) { return (int)Math.Round(f); }
         public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
+        public static float Abs(float f) { return Math.Abs(f); }
+        public static float Sign(float f) { return f >= 0 ? 1 : -1; }
         public static float Clamp01(float value) { return Clamp(value, 0, 1); }
     }
 

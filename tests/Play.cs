@@ -31,5 +31,21 @@ public sealed class Play : IDisposable
         return this;
     }
 
+    /// <summary>Feeds the line until the condition holds (at most the given number of times).</summary>
+    public Play Until(Func<bool> condition, string line, int most = 2000)
+    {
+        for (int i = 0; i < most && !condition(); i++) { host.Feed(line); }
+        Assert.True(condition(), "never reached after: " + line);
+        return this;
+    }
+
+    public int Enemies { get { return GameObject.FindGameObjectsWithTag("Enemy").Length; } }
+
+    /// <summary>Deals each enemy alive more damage than it has.</summary>
+    public void KillEnemies()
+    {
+        foreach (GameObject enemy in GameObject.FindGameObjectsWithTag("Enemy")) { enemy.GetComponent<script_enemy>().takeDamage(10000); }
+    }
+
     public void Dispose() { Console.SetOut(console); }
 }
