@@ -281,8 +281,8 @@ public class Scenes
         ai.maxChunkCountPerWave = 2;
         ai.firstWaveReward = 140;
         ai.waveRewardIncrease = 70;
-        ai.firstIntermissionTime = 3;
-        ai.intermissionTimeMax = 8;
+        ai.firstIntermissionTime = 10;
+        ai.intermissionTimeMax = 10;
         ai.bombObject = bomb;
         ai.bombDropsOnWave = new[] { 1 };
 

@@ -24,6 +24,6 @@ public class MatchTests
         }
         Assert.Null(GameObject.Find("Store HUD 1"));
         Assert.Null(GameObject.Find("Weapon Upgrade HUD 2"));
-        Assert.Contains("Wave Counter: Intermission: 3 / Up Next: 1", play.Output);
+        Assert.Contains("Wave Counter: Intermission: 10 / Up Next: 1", play.Output);
     }
 }

@@ -686,6 +686,11 @@ public class script_playerController : MonoBehaviour
                 {
                     global.store_inputPercent[playerID] = 1;
                     store_aLock = true;
+                    WeaponType weapon = global.store_weaponList[global.store_catagorySelected[playerID], global.store_slotSelected[playerID]];
+                    if (global.player_cash[playerID] >= weapon.price)
+                    {
+                        global.store_buyPlayerWeapon(playerID, weapon);
+                    }
                 }
             }
             else if (control_xHeld == true && store_xLock == false)
@@ -695,6 +700,10 @@ public class script_playerController : MonoBehaviour
                 {
                     global.store_inputPercent[playerID] = -1;
                     store_xLock = true;
+                    if (global.player_weaponSelected[playerID] != global.lib_weapons[0])
+                    {
+                        global.store_sellPlayerWeapon(playerID, global.player_weaponSelected[playerID]);
+                    }
                 }
             }
             else if (global.store_inputPercent[playerID] < -0.01f || global.store_inputPercent[playerID] > 0.01f)
@@ -837,6 +846,7 @@ public class script_playerController : MonoBehaviour
                 {
                     global.store_inputPercent[playerID] = 1;
                     store_aLock = true;
+                    global.store_buyWeaponUpgrade(playerID, global.store_slotSelected[playerID]);
                 }
             }
             else

@@ -46,7 +46,7 @@ public class script_storeDisplay : MonoBehaviour
 
     private void Update()
     {
-        
+        updateStore();
     }
 
     public void updateStore()

@@ -505,6 +505,24 @@ public class Globals : MonoBehaviour
         resetPlayerWeaponUpgrades(playerID, player_weaponInventorySelected[playerID]);
     }
 
+    public void store_buyWeaponUpgrade(int playerID, int upgradeID)
+    {
+        int slot = player_weaponInventorySelected[playerID];
+        float cost = weaponUpgrades_startingCost + weaponUpgrades_costIncrease * player_weaponUpgrades_slotCount[playerID, slot];
+        if (player_weaponUpgrades_slotCount[playerID, slot] >= weaponUpgrades_maxPoints || player_cash[playerID] < cost)
+        {
+            return;
+        }
+
+        player_cash[playerID] -= cost;
+        player_weaponUpgrades_slotCount[playerID, slot] += 1;
+        if (upgradeID == 0) { player_weaponUpgrades_damage[playerID, slot] += 1; }
+        if (upgradeID == 1) { player_weaponUpgrades_reloadSpeed[playerID, slot] += 1; }
+        if (upgradeID == 2) { player_weaponUpgrades_timeBetweenShots[playerID, slot] += 1; }
+        if (upgradeID == 3) { player_weaponUpgrades_bulletSpeed[playerID, slot] += 1; }
+        if (upgradeID == 4) { player_weaponUpgrades_ricochet[playerID, slot] += 1; }
+    }
+
     void resetPlayerWeaponUpgrades(int playerID, int slot)
     {
         player_weaponUpgrades_damage[playerID, slot] = 0;
@@ -586,6 +604,7 @@ public class Globals : MonoBehaviour
         for (int p = 0; p < 4; p++)
         {
             store_object[p] = GameObject.Find("Store HUD " + Convert.ToInt16(p + 1));
+            store_object[p].GetComponent<script_storeDisplay>().playerID = p;
             store_openControls[p] = GameObject.Find("Store Controls Player " + Convert.ToInt16(p + 1));
             weaponUpgradeUI_object[p] = GameObject.Find("Weapon Upgrade HUD " + Convert.ToInt16(p + 1));
             store_object[p].SetActive(false);
