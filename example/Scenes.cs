@@ -169,8 +169,12 @@ public class Scenes
         ramrod.AddComponent<script_ramrod>();
         Engine.Prefab(ramrod);
         GameObject train = Engine.Prefab(make("Train", Vector3.zero));
-        GameObject cash = Engine.Prefab(box(make("Cash", Vector3.zero), 0.4f, 0.4f, 0.4f));
-        GameObject bomb = Engine.Prefab(make("Bomb", Vector3.zero));
+        GameObject cash = box(make("Cash", Vector3.zero), 0.4f, 0.4f, 0.4f);
+        cash.AddComponent<script_cash>();
+        Engine.Prefab(cash);
+        GameObject bomb = make("Bomb", Vector3.zero);
+        bomb.AddComponent<script_bomb>();
+        Engine.Prefab(bomb);
         GameObject blood = Engine.Prefab(make("Blood Splatter", Vector3.zero));
         GameObject weaponPickup = box(make("Boomstick Pickup", Vector3.zero, null, "Weapon"), 0.6f, 0.6f, 0.6f);
         weaponPickup.AddComponent<script_weaponObject>().weapon = Resources.Load<WeaponType>("Weapons/Boomstick");
@@ -188,6 +192,7 @@ public class Scenes
         GameObject hud = make("HUD", Vector3.zero);
         GameObject gameRunning = make("Game Running", Vector3.zero, hud);
         ui<TextMeshProUGUI>("Wave Counter", gameRunning);
+        ui<TextMeshProUGUI>("Tracked Stats", gameRunning);
         Text waveText = ui<Text>("Wave Text", gameRunning);
         Text enemyCounter = ui<Text>("Enemy Counter", gameRunning);
         Text intermissionCounter = ui<Text>("Intermission Counter", gameRunning);

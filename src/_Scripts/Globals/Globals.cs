@@ -354,6 +354,7 @@ public class Globals : MonoBehaviour
         hud_waveCounter = GameObject.Find("Wave Counter").GetComponent<TextMeshProUGUI>();
         hud_store_buttonDisplay = GameObject.Find("Store Button Mapping");
         hud_flawlessVictoryOverlay = GameObject.Find("Flawless Victory");
+        hud_trackedStats = GameObject.Find("Tracked Stats");
 
         gameOverText.SetActive(false);
         hud_flawlessVictoryOverlay.SetActive(false);
@@ -614,9 +615,11 @@ public class Globals : MonoBehaviour
     }
     public void hud_displayTrackedStats(string information)
     {
+        hud_trackedStats.GetComponent<TextMeshProUGUI>().text = information;
     }
     public void hud_resetTrackedStats()
     {
+        hud_trackedStats.GetComponent<TextMeshProUGUI>().text = "";
     }
     void hud_updatePauseMenu()
     {
