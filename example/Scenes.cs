@@ -258,6 +258,23 @@ public class Scenes
         entries.SetValue(entry, 0);
         set(neon, "materialList", entries);
 
+        // Set pieces
+        script_spawner spawner = make("Archive Spawner", new Vector3(0, 0, -8)).AddComponent<script_spawner>();
+        spawner.enemy = grunt;
+        spawner.type = gruntType;
+        spawner.type2 = runnerType;
+        make("Spawn Point", new Vector3(8, 0, 0)).AddComponent<script_spawnPoint>().enemyObject = grunt;
+        script_groundCrack groundCrack = make("Crack", new Vector3(-6, 0, 0)).AddComponent<script_groundCrack>();
+        groundCrack.minScale = 1;
+        groundCrack.maxScale = 2;
+        make("Crate", new Vector3(-7, 0, -2)).AddComponent<script_startWithRandomRotation>().y = true;
+        script_startWithSetTransform lamp = make("Lamp", new Vector3(7, 3, -2)).AddComponent<script_startWithSetTransform>();
+        lamp.force_pY = true;
+        lamp.force_rY = true;
+        lamp.rY = 45;
+        GameObject sign = make("Store Sign", new Vector3(0, 2, 0), storeObject);
+        sign.AddComponent<script_lockRotation>().spriteRenderer = sign;
+
         // Spawn AI
         script_spawnAI ai = make("Spawn AI", Vector3.zero).AddComponent<script_spawnAI>();
         set(ai, "cashObject", cash);

@@ -101,7 +101,7 @@ public class FightTests
     [Fact]
     public void DeadPlayersComeBackAtTheNextIntermissionAndAllDeadIsGameOver()
     {
-        using Play play = new Play("map", "pad", "pad");
+        using Play play = new Play("map", "keyboard", "pad");
         Globals g = play.global;
         play.Until(() => play.spawnAI.state == "WaveRun", "1");
         g.player_health[0] = 0;
@@ -115,6 +115,7 @@ public class FightTests
         Assert.True(g.playerAlive[0]);
         Assert.Equal(100, g.player_health[0]);
         Assert.Equal(Vector3.zero, g.player[0].transform.position);
+        Assert.False(g.player[0].GetComponent<script_playerController>().usingController);
 
         play.Until(() => !g.intermission, "1");
         g.player_health[0] = 0;

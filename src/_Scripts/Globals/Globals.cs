@@ -688,7 +688,7 @@ public class Globals : MonoBehaviour
 
                 GameObject tempPlayer = Instantiate(playerObject, playerSpawn.transform.position, playerSpawn.transform.rotation);
                 player[p] = tempPlayer;
-                tempPlayer.GetComponent<script_playerController>().usingController = true;
+                tempPlayer.GetComponent<script_playerController>().usingController = playerAssignment.playerUsingController[p];
                 tempPlayer.GetComponent<script_playerController>().controllerID = controllerAssigned[p];
                 tempPlayer.GetComponent<script_playerController>().playerID = p;
             }
