@@ -1,5 +1,4 @@
 using System.Globalization;
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -16,15 +15,13 @@ public class FightTests
     {
         using Play play = new Play("map", "pad");
         Globals g = play.global;
-        WeaponType boomstick = g.lib_weapons.First(w => w.name == "Boomstick");
-        g.player[0].GetComponent<script_playerController>().recieveWeapon(boomstick);
+        WeaponType boomstick = play.Give("Boomstick");
         g.player_weaponUpgrades_damage[0, 0] = 2;
         g.player_weaponUpgrades_bulletSpeed[0, 0] = 1;
 
         play.Feed("30 RHorizontal_1=1", "1 RHorizontal_1=1 Right_Trigger_1=1");
 
-        GameObject[] bullets = Enumerable.Range(0, 6).Select(i => GameObject.Find("Bullet(Clone)")).ToArray();
-        script_bullet bullet = bullets[0].GetComponent<script_bullet>();
+        script_bullet bullet = GameObject.Find("Bullet(Clone)").GetComponent<script_bullet>();
         Assert.Equal(6, play.Output.Split("Weapon Damage: 18").Length - 1);
         Assert.Equal(18, bullet.damage, 3);
         Assert.Equal(13 * 1.2f, bullet.bulletSpeed, 3);
@@ -80,7 +77,7 @@ public class FightTests
     {
         using Play play = new Play("map", "pad");
         Globals g = play.global;
-        g.player[0].GetComponent<script_playerController>().recieveWeapon(g.lib_weapons.First(w => w.name == "Railgun"));
+        play.Give("Railgun");
         play.Feed("1 G");
         GameObject enemy = GameObject.FindGameObjectWithTag("Enemy");
         string aim = aimAt(g.player[0].transform.position, enemy.transform.position);

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -37,6 +38,14 @@ public sealed class Play : IDisposable
         for (int i = 0; i < most && !condition(); i++) { host.Feed(line); }
         Assert.True(condition(), "never reached after: " + line);
         return this;
+    }
+
+    /// <summary>Hands player 1 the library weapon of that name, as the store does.</summary>
+    public WeaponType Give(string weapon)
+    {
+        WeaponType type = global.lib_weapons.First(w => w.name == weapon);
+        global.player[0].GetComponent<script_playerController>().recieveWeapon(type);
+        return type;
     }
 
     public int Enemies { get { return GameObject.FindGameObjectsWithTag("Enemy").Length; } }

@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -38,7 +37,7 @@ public class PlayerTests
     {
         using Play play = new Play("map", "pad");
         Globals g = play.global;
-        g.player[0].GetComponent<script_playerController>().recieveWeapon(g.lib_weapons.First(w => w.name == "Boomstick"));
+        play.Give("Boomstick");
         g.player_ammo[0, 0] = 5;
         play.Feed("1 Right_Trigger_1=1", "30", "1 X_1");
         Assert.Equal(1.8f, g.player_reloadTime[0], 3);

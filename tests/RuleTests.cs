@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -6,17 +5,12 @@ public class RuleTests
 {
     const string aimEast = "RHorizontal_1=1";
 
-    static void give(Globals g, string weapon)
-    {
-        g.player[0].GetComponent<script_playerController>().recieveWeapon(g.lib_weapons.First(w => w.name == weapon));
-    }
-
     [Fact]
     public void BulletsRicochetOffWallsOnlyWhileTheirRicochetsLast()
     {
         using Play play = new Play("map", "pad");
         Globals g = play.global;
-        give(g, "Desert Hawk");
+        play.Give("Desert Hawk");
         play.Feed("30 " + aimEast, "1 " + aimEast + " Right_Trigger_1=1");
         GameObject bullet = GameObject.Find("Bullet(Clone)");
         play.Feed("30 " + aimEast);
@@ -38,14 +32,14 @@ public class RuleTests
         script_spawnPoint spawnPoint = GameObject.Find("Spawn Point").GetComponent<script_spawnPoint>();
         EnemyType grunt = play.spawnAI.enemyTypes[0].GetComponent<script_enemy>().enemyType;
 
-        give(g, "Hand Cannon");
+        play.Give("Hand Cannon");
         spawnPoint.spawnEnemy(grunt);
         spawnPoint.spawnEnemy(grunt);
         play.Feed("20 " + aimEast, "1 " + aimEast + " Right_Trigger_1=1", "40 " + aimEast);
         Assert.Equal(0, play.Enemies);
         Assert.Equal(80, g.track_damageDealt[0]);
 
-        give(g, "Desert Hawk");
+        play.Give("Desert Hawk");
         spawnPoint.spawnEnemy(grunt);
         spawnPoint.spawnEnemy(grunt);
         play.Feed("1 " + aimEast + " Right_Trigger_1=1", "40 " + aimEast);
@@ -72,7 +66,7 @@ public class RuleTests
         using Play play = new Play("map", "pad");
         Globals g = play.global;
         g.quickMod_hitechDamage = 3;
-        give(g, "Flamer");
+        play.Give("Flamer");
         play.Feed("1 Right_Trigger_1=1");
         Assert.Contains("Weapon Damage: 2", play.Output);
         Assert.Equal(6, GameObject.Find("Bullet(Clone)").GetComponent<script_bullet>().damage, 3);

@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -44,7 +43,7 @@ public class WaveRewardTests
     {
         using Play play = new Play("map", "pad");
         Globals g = play.global;
-        g.player[0].GetComponent<script_playerController>().recieveWeapon(g.lib_weapons.First(w => w.name == "Boomstick"));
+        play.Give("Boomstick");
         g.player_cash[0] = 1000;
         g.player_health[0] = 50;
         Material light() { return GameObject.Find("Ammo Machine").GetComponent<MeshRenderer>().material; }
