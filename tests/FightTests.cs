@@ -50,16 +50,14 @@ public class FightTests
         Assert.False(play.global.intermission);
         Assert.True(GameObject.Find("Round Music").GetComponent<AudioSource>().isPlaying);
         Assert.Contains("Wave Counter: Wave: 1", play.Output);
-        play.Feed("1");
+        play.Feed("50");
         Assert.Equal("Grunt(Clone)", GameObject.FindGameObjectWithTag("Enemy").name);
 
-        // three chunks of one grunt: the next chunk comes at once when none is left
-        for (int chunk = 0; chunk < 3; chunk++)
-        {
-            play.Until(() => play.Enemies > 0, "1");
-            play.KillEnemies();
-            play.Feed("1");
-        }
+        // chunks of grunts: the next comes at once when none is left; past the wave's first second, the wave
+        // ends only when every slot has spawned and no enemy is left
+        play.Until(() => { if (ai.state == "WaveRun") { play.KillEnemies(); } return ai.state != "WaveRun"; }, "1", 100);
+        Assert.Equal(0, play.Enemies);
+        Assert.Equal("Slot[0] = true]\n", play.global.debugText);
         play.Until(() => ai.state == "IntermissionRun", "1", 100);
         Assert.True(play.global.intermission);
         Assert.True(GameObject.Find("Round End Music").GetComponent<AudioSource>().isPlaying);

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -71,6 +72,7 @@ public class SceneTests
         Assert.Equal(new Vector3(8, 0.25f, 0), spawned.transform.position);
         play.Feed("1 Alpha0");
         Assert.Equal(3, play.Enemies);
+        Assert.All(GameObject.FindGameObjectsWithTag("Enemy").Where(e => e != spawned), e => Assert.Equal(new Vector3(0, 0.25f, -8), e.transform.position));
         play.Feed("1", "1 Alpha9");
         Assert.Equal(23, play.Enemies);
 

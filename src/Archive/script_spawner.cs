@@ -11,7 +11,7 @@ public class script_spawner : MonoBehaviour
     {
         //Spawn the enemies, give them their enemytype and give it the spawning location rotation
         Vector3 point = transform.position;
-        point.z = 0.25f;
+        point.y = 0.25f;
         Instantiate(enemy, point, transform.rotation).GetComponent<script_enemy>().enemyType = type;
         GameObject enemy2 = Instantiate(enemy, point, transform.rotation);
         enemy2.GetComponent<script_enemy>().enemyType = type2;

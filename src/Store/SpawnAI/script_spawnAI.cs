@@ -244,7 +244,7 @@ public class script_spawnAI : MonoBehaviour
             waveEndDelaySafety = 0;
         }
 
-        if (spawningComplete == currentWave && currentEnemyCount <= 0 && waveEndDelaySafety <= 0)
+        if (spawningComplete == currentWave && GameObject.FindGameObjectsWithTag("Enemy").Length <= 0 && waveEndDelaySafety <= 0)
         {
             Debug.Log("Ending Wave From WaveRun");
             state = "WaveEnd"; //Exit state once the safety time has passed
