@@ -76,6 +76,7 @@ namespace UnityEngine.UI
             get { return current; }
             set { if (!ReferenceEquals(value, current)) { current = value; Engine.onSpriteChanged?.Invoke(this, value); } }
         }
+        public Color color;
     }
 
     public class Slider : Behaviour

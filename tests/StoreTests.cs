@@ -25,19 +25,30 @@ public class StoreTests
         const string upAndDown = "1 Vertical_1=1\n1\n1 Vertical_1=-1\n1";
         g.giveMoneyToPlayer(1500, 0);
         play.Feed(upAndDown.Split('\n'));
-        play.Feed("105 A_1", "1");
+        play.Feed("40 A_1");
+        assertBar(0.4f, new UnityEngine.Color(0, 1, 0));
+        play.Feed("65 A_1", "1");
         Assert.Equal(boomstick, g.player_weaponSelected[0]);
         Assert.Equal(300, g.player_cash[0]);
         Assert.Contains("Store 1 Cash: $300.00", play.Output);
 
         play.Feed(upAndDown.Split('\n'));
-        play.Feed("105 X_1", "1");
+        play.Feed("40 X_1");
+        assertBar(0.4f, new UnityEngine.Color(1, 0, 0));
+        play.Feed("65 X_1", "1");
         Assert.Equal(g.lib_weapons[0], g.player_weaponSelected[0]);
         Assert.Equal(300 + 1200 / 2, g.player_cash[0]);
 
         play.Feed("1 B_1");
         Assert.False(g.store_open[0]);
         Assert.Contains("Store HUD 1 hidden", play.Output.Substring(play.Output.LastIndexOf("Closing store")));
+
+        // the purchase bar fills with the hold (shown a frame late at most), in the buy or the sell colour
+        void assertBar(float value, UnityEngine.Color color)
+        {
+            Assert.Equal(value, UnityEngine.GameObject.Find("Store 1 Purchase Bar").GetComponent<UnityEngine.UI.Slider>().value, 0.02);
+            Assert.Equal(color, UnityEngine.GameObject.Find("Store 1 Purchase Bar Fill").GetComponent<UnityEngine.UI.Image>().color);
+        }
     }
 
     [Fact]

@@ -87,6 +87,9 @@ public class script_storeDisplay : MonoBehaviour
 
         //Purchase bar
         purchaseBar_text.text = "";
+        purchaseBar.value = Mathf.Abs(global.store_inputPercent[playerID]);
+        if (global.store_inputPercent[playerID] > 0) purchaseBarFill.color = purchaseBar_colorPurchase;
+        if (global.store_inputPercent[playerID] < 0) purchaseBarFill.color = purchaseBar_colorSell;
     }
 
     public string convertCatagoryEnumToString(string originalString)
