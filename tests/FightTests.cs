@@ -83,6 +83,27 @@ public class FightTests
         Assert.True(enemy == null);
         Assert.Equal(90, g.track_damageDealt[0]);
 
+        // a hit with knockback pushes the enemy on along the bullet's way; the push dies away and the chase goes on
+        play.Give("Hand Cannon");
+        EnemyType brute = play.spawnAI.replacementEnemyTypes[0].GetComponent<script_enemy>().enemyType;
+        GameObject.Find("Spawn Point").GetComponent<script_spawnPoint>().spawnEnemy(brute);
+        enemy = GameObject.FindGameObjectWithTag("Enemy");
+        Vector3 way = enemy.transform.position - g.player[0].transform.position;
+        way.y = 0;
+        way = way.normalized;
+        float along() { return Vector3.Dot(enemy.transform.position, way); }
+        aim = aimAt(g.player[0].transform.position, enemy.transform.position);
+        play.Feed("30 " + aim, "1 " + aim + " Right_Trigger_1=1");
+        play.Until(() => g.track_damageDealt[0] > 90, "1", 50);
+        float last = along();
+        play.Feed("1");
+        Assert.True(along() > last);
+        play.Feed("50");
+        last = along();
+        play.Feed("1");
+        Assert.Equal(last - 0.02f, along(), 3);
+        play.KillEnemies();
+
         play.Until(() => play.spawnAI.state == "WaveRun", "1");
         Assert.True(g.flawlessRound);
         play.Until(() => g.player_health[0] < 100, "1");

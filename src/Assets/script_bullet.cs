@@ -38,6 +38,7 @@ public class script_bullet : MonoBehaviour
         if (other.tag == "Enemy" && enemiesHit < weaponType.enemyHitCount)
         {
             other.GetComponent<script_enemy>().takeDamage(damage);
+            other.GetComponent<script_enemy>().addKnockback(knockbackAmount, knockbackDirection);
             global.track_damageDealt[idOfPlayerWhoShotMe] += damage;
             enemiesHit++;
             if (enemiesHit >= weaponType.enemyHitCount)

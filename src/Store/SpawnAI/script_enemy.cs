@@ -7,6 +7,8 @@ public class script_enemy : MonoBehaviour
     [HideInInspector] public float healthBonus;
     public float reach = 0.6f; //how close a player has to be to get hurt
     float health;
+    float knockback;
+    Vector3 knockbackDirection;
 
     void Awake()
     {
@@ -22,6 +24,10 @@ public class script_enemy : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        //pushed back by the bullets that hit it
+        decayKnockback();
+        transform.position += knockbackDirection * knockback * Time.deltaTime;
+
         //chase the nearest living player
         int target = -1;
         float targetDistance = 0;
@@ -65,6 +71,22 @@ public class script_enemy : MonoBehaviour
         if (health <= 0)
         {
             Destroy(gameObject);
+        }
+    }
+
+    public void addKnockback(float amount, Vector3 direction)
+    {
+        knockback += amount;
+        knockbackDirection = direction;
+    }
+
+    void decayKnockback()
+    {
+        knockback -= knockback * global.world_knockbackDecay * Time.deltaTime;
+        if (knockback <= 0.075f)
+        {
+            knockback = 0;
+            knockbackDirection = Vector3.zero;
         }
     }
 }
