@@ -32,13 +32,22 @@ namespace UnityEngine
     public class Material : Object
     {
         readonly Dictionary<string, object> properties = new Dictionary<string, object>();
+        public Material() { }
+        public Material(Material source) { name = source.name + " (Instance)"; properties = new Dictionary<string, object>(source.properties); }
         public void SetColor(string name, Color value) { properties[name] = value; }
         public void SetTexture(string name, Texture value) { properties[name] = value; }
     }
 
     public class Renderer : Component
     {
-        public Material material;
+        Material instance;
+        public Material sharedMaterial;
+        /// <summary>As in Unity, reading it gives the renderer its own copy of the shared material, unless it has it already.</summary>
+        public Material material
+        {
+            get { if (sharedMaterial != null && sharedMaterial != instance) { sharedMaterial = instance = new Material(sharedMaterial); } return sharedMaterial; }
+            set { sharedMaterial = value; }
+        }
         public bool enabled = true;
     }
     public class MeshRenderer : Renderer { }

@@ -17,7 +17,7 @@ namespace UnityEngine
         public static float timeScale = 1;
     }
 
-    public enum KeyCode { A, D, E, G, R, S, T, W, Tab, Return, LeftShift, DownArrow, Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha9 }
+    public enum KeyCode { A, D, E, G, R, S, T, W, Tab, Return, LeftShift, Escape, DownArrow, Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha9 }
 
     /// <summary>Input as the host sets it each frame: held keys, mouse buttons ("Mouse0") and named buttons, axes, mouse.</summary>
     public static class Input
@@ -139,16 +139,9 @@ namespace UnityEngine
             if (!File.Exists(file)) { return null; }
             asset = (Object)Activator.CreateInstance(type);
             asset.name = Path.GetFileName(path);
-            asset.instanceID = stableID(path + ":" + type.Name);
             loaded[(path, type)] = asset;
             JsonUtility.FromJsonOverwrite(File.ReadAllText(file), asset);
             return asset;
-        }
-        static int stableID(string text)
-        {
-            uint hash = 2166136261;
-            foreach (char c in text) { hash = (hash ^ c) * 16777619; }
-            return (int)(hash & 0x7fffffff) | 1;
         }
     }
 

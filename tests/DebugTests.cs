@@ -25,7 +25,10 @@ public class DebugTests
         Assert.InRange(Vector3.Distance(g.player[0].transform.position, GameObject.Find("Ground Crack(Clone)").transform.position), 0, 0.01f);
         Assert.Equal("Grunt(Clone)", GameObject.FindGameObjectsWithTag("Enemy")[play.Enemies - 1].name);
 
-        play.Feed("1 LeftShift");
+        play.Feed("1 LeftShift Alpha1", "1");
+        Assert.True(play.host.running);
+        Assert.Equal(99999 + 7 + 700, g.player_cash[0]);
+        play.Feed("1 Escape");
         Assert.False(play.host.running);
     }
 

@@ -53,7 +53,7 @@ public class MenuTests
         string save = File.ReadAllText(Path.Combine(Application.dataPath, "lastGame_gameInfo"));
         Assert.Contains("\"player_cash\":[1234,0,0,0]", save);
         Assert.Contains("\"weaponUpgrades_damage\":[0,2,0,0,0,0,0,0]", save);
-        Assert.Contains("\"instanceID\":" + g.lib_weapons[21].GetInstanceID(), save);
+        Assert.Contains("\"player_weaponInventory\":[\"Worn Pistol\",\"Bare Hands\"", save);
     }
 
     [Fact]

@@ -18,17 +18,17 @@ public class PlayerTests
         // the east wall's face stands at x = 10
         play.Feed("300 Horizontal_2=1");
         Assert.InRange(g.player[1].transform.position.x, 9.7f, 9.9f);
-        Assert.Equal("Blue Front", pad.playerSprite.GetComponent<SpriteRenderer>().material.name);
+        Assert.Equal("Blue Front", pad.playerSprite.GetComponent<SpriteRenderer>().sharedMaterial.name);
         play.Feed("1 Horizontal_2=-1 Left_Stick_2");
         Assert.InRange(g.player_knockback[1], 10, 12);
         play.Feed("10");
         Assert.InRange(g.player[1].transform.position.x, 7, 9);
 
         play.Feed("10 Dpad_Vertical_2=-1");
-        Assert.StartsWith("Blue Dance", pad.playerSprite.GetComponent<SpriteRenderer>().material.name);
+        Assert.StartsWith("Blue Dance", pad.playerSprite.GetComponent<SpriteRenderer>().sharedMaterial.name);
         pad.hitTime = 0.5f;
         play.Feed("1 Right_Stick_2");
-        Assert.Equal("Blue Hit", pad.playerSprite.GetComponent<SpriteRenderer>().material.name);
+        Assert.Equal("Blue Hit", pad.playerSprite.GetComponent<SpriteRenderer>().sharedMaterial.name);
         Assert.Equal(g.player[1], GameObject.Find("Marker").transform.root.gameObject);
     }
 

@@ -46,7 +46,7 @@ public class WaveRewardTests
         play.Give("Boomstick");
         g.player_cash[0] = 1000;
         g.player_health[0] = 50;
-        Material light() { return GameObject.Find("Ammo Machine").GetComponent<MeshRenderer>().material; }
+        Material light() { return GameObject.Find("Ammo Machine").GetComponent<MeshRenderer>().sharedMaterial; }
 
         play.Feed("50 Horizontal_1=1 Vertical_1=-1", "1 A_1");
         Assert.Equal(100, g.player_health[0]);

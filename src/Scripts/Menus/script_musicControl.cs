@@ -60,6 +60,7 @@ public class script_musicControl : MonoBehaviour
     {
         storeMusic.Stop();
         storeMusicPlaying = true;
+        storeMusic_beginFade = false;
         storeMusic_stopTrigger = false;
         storeMusic.volume = 1;
         storeMusic.Play();

@@ -28,7 +28,7 @@ public class script_pauseBlur : MonoBehaviour
 
         depthOfFieldValue.active = true;
         depthOfFieldValue.mode.overrideState = true;
-        depthOfFieldValue.focalLength.overrideState = true;
+        depthOfFieldValue.focusDistance.overrideState = true;
     }
 
     // Update is called once per frame

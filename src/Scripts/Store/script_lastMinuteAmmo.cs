@@ -23,7 +23,7 @@ public class script_lastMinuteAmmo : MonoBehaviour
 
     void checkForUpdate()
     {
-        Material current = storeObject.GetComponent<MeshRenderer>().material;
+        Material current = storeObject.GetComponent<MeshRenderer>().sharedMaterial;
         
         if(global.intermission == true)
         {

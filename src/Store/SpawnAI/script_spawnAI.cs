@@ -92,7 +92,7 @@ public class script_spawnAI : MonoBehaviour
         global = GameObject.Find("Globals").GetComponent<Globals>();
         musicControl = GameObject.FindGameObjectWithTag("Music Controller").GetComponent<script_musicControl>();
         intermissionTime = firstIntermissionTime;
-        enemyTypesPrivate = enemyTypes;
+        enemyTypesPrivate = (GameObject[])enemyTypes.Clone();
     }
     private void Start()
     {
@@ -444,7 +444,7 @@ public class script_spawnAI : MonoBehaviour
         float waveTimeLimit = firstWaveTimeLimit + waveTimeLimitIncrease * (currentWave - 1);
 
         //Ramrod
-        ramrodTimeBeforeSpawningMax = waveTimeLimit / (currentWave / 2);
+        ramrodTimeBeforeSpawningMax = waveTimeLimit / (currentWave / 2f);
         ramrodTimeBeforeSpawn = ramrodTimeBeforeSpawningMax;
 
         //Slot arrays
@@ -523,7 +523,7 @@ public class script_spawnAI : MonoBehaviour
             slot_numberOfChunks[i] = chunkCount;
 
             //Set the amount of enemies in each chunk
-            slot_chunkSize[i] = Mathf.CeilToInt(enemyCount / chunkCount);
+            slot_chunkSize[i] = Mathf.CeilToInt((float)enemyCount / chunkCount);
 
             if (slot_chunkSize[i] < 1) slot_chunkSize[i] = 1;
 

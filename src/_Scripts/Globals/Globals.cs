@@ -208,9 +208,9 @@ public class Globals : MonoBehaviour
     {
         public float[] player_health;
         public float[] player_cash;
-        public WeaponType[] player_weaponSelected;
+        public string[] player_weaponSelected;
         public int[] player_weaponInventorySelected;
-        public WeaponType[] player_weaponInventory;
+        public string[] player_weaponInventory;
         public int[] player_ammoInClip;
         public int[] player_ammo;
         public int currentWave;
@@ -286,10 +286,10 @@ public class Globals : MonoBehaviour
 
             player_health = lastGameInfo.player_health;
             player_cash = lastGameInfo.player_cash;
-            player_weaponSelected = lastGameInfo.player_weaponSelected;
+            player_weaponSelected = Array.ConvertAll(lastGameInfo.player_weaponSelected, weaponName => Array.Find(lib_weapons, weapon => weapon.name == weaponName));
             player_weaponInventorySelected = lastGameInfo.player_weaponInventorySelected;
 
-            WeaponType[] flatWeaponInventory = lastGameInfo.player_weaponInventory;
+            string[] flatWeaponInventory = lastGameInfo.player_weaponInventory;
             int[] flatAmmoInClip = lastGameInfo.player_ammoInClip;
             int[] flatAmmo = lastGameInfo.player_ammo;
 
@@ -298,7 +298,7 @@ public class Globals : MonoBehaviour
                 for (int w = 0; w < 4; w++)
                 {
                     int id = w + (4 * p);
-                    player_weaponInventory[p, w] = flatWeaponInventory[id];
+                    player_weaponInventory[p, w] = Array.Find(lib_weapons, weapon => weapon.name == flatWeaponInventory[id]);
                     player_ammoInClip[p, w] = flatAmmoInClip[id];
                 }
                 for (int w = 0; w < 3; w++)
@@ -422,7 +422,7 @@ public class Globals : MonoBehaviour
             }
         }
 
-        if (Input.GetKey(KeyCode.LeftShift))
+        if (Input.GetKey(KeyCode.Escape))
         {
             sceneManage_goToCharacterSelect();
         }
@@ -807,7 +807,7 @@ public class Globals : MonoBehaviour
         Time.timeScale = 1;
 
         //SAVE THE WAVE
-        WeaponType[] flatWeaponInventory = new WeaponType[16];
+        string[] flatWeaponInventory = new string[16];
         int[] flatAmmoInClip = new int[16];
         int[] flatAmmo = new int[12];
         for (int p = 0; p < 4; p++)
@@ -815,7 +815,7 @@ public class Globals : MonoBehaviour
             for (int w = 0; w < 4; w++)
             {
                 int id = w + (4 * p);
-                flatWeaponInventory[id] = player_weaponInventory[p, w];
+                flatWeaponInventory[id] = player_weaponInventory[p, w].name;
                 flatAmmoInClip[id] = player_ammoInClip[p, w];
             }
             for (int w = 0; w < 3; w++)
@@ -852,7 +852,7 @@ public class Globals : MonoBehaviour
         lastGameInfo.player_weaponInventory = flatWeaponInventory;
         lastGameInfo.player_ammoInClip = flatAmmoInClip;
         lastGameInfo.player_ammo = flatAmmo;
-        lastGameInfo.player_weaponSelected = player_weaponSelected;
+        lastGameInfo.player_weaponSelected = Array.ConvertAll(player_weaponSelected, weapon => weapon == null ? null : weapon.name);
         lastGameInfo.player_weaponInventorySelected = player_weaponInventorySelected;
         lastGameInfo.weaponUpgrades_damage = flatUpgradeDamage;
         lastGameInfo.weaponUpgrades_reloadSpeed = flatUpgradeReloadSpeed;
