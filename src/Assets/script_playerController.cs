@@ -926,7 +926,7 @@ public class script_playerController : MonoBehaviour
 
         if (aimingDirection != Vector3.zero)
         {
-            Quaternion lookDirection = Quaternion.LookRotation(-aimingDirection - Vector3.zero);
+            Quaternion lookDirection = Quaternion.LookRotation(-aimingDirection);
             lookDirection.x = 0;
             lookDirection.z = 0;
             directionLooking = lookDirection.y;
@@ -1332,7 +1332,6 @@ public class script_playerController : MonoBehaviour
         bool ableToShoot_4 = global.player_weaponSelected[playerID].automatic;
         bool pullingTrigger = false;
         bool pullingTriggerHeld = false;
-        int weaponType = global.player_weaponSelected[playerID].catagory;
         //fixing this giant if chain for button pressing and shooting
         if (usingController == false)
         {
@@ -1433,7 +1432,7 @@ public class script_playerController : MonoBehaviour
         { //multiple bullets for shotgun weapon types and whatnot
             float modifier = Random.Range(-weapon.accuracyOffset, weapon.accuracyOffset);
             Quaternion angle = bulletSpawnPoint.transform.rotation * Quaternion.Euler(new Vector3(0, modifier, 0));
-            GameObject bulletClone = (GameObject)Instantiate(bullet, bulletSpawnPoint.transform.position, angle);
+            GameObject bulletClone = Instantiate(bullet, bulletSpawnPoint.transform.position, angle);
 
             float lowerV = 0.7f; //bullets will range from a multipled 70% to 140% of their "life time" for their whole existence. THIS IS PURELY CAUSE WE TWEAK
             float higherV = 1.4f; //bullets will range from a multipled 70% to 140% of their "life time" for their whole existence
