@@ -36,9 +36,7 @@ public class script_pauseBlur : MonoBehaviour
     {
         if (global.manualSlowMotion == false)
         {
-            float focaltarget = focalLengthNormal;
-            float timesc = Time.timeScale;
-            depthOfFieldValue.focusDistance.value = timesc * focaltarget;
+            depthOfFieldValue.focusDistance.value = Time.timeScale * focalLengthNormal;
         }
     }
 }
