@@ -20,7 +20,7 @@ public class script_minigame_randomSelect : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        gameSelected = gameList[Random.Range(0, gameList.Length - 0)];
+        gameSelected = gameList[Random.Range(0, gameList.Length)];
         gameImage.sprite = gameSelected.picture;
         Invoke("goToMap", 3);
         currentScoreInfo = GameObject.Find("Score Manager").GetComponent<script_minigame_scoremanager>();
